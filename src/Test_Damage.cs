@@ -7,6 +7,7 @@ public class Test_Damage : MonoBehaviour
     void Start()
     {
         stats = Resources.Load<ShipStatsData>("ShipStatsData");
+        stats.data.Ship = GameObject.FindGameObjectWithTag("Player").GetComponent<ShipStats>();
     }
 
     // Update is called once per frame
