@@ -89,7 +89,7 @@ public static class Game
             return $"{Engine.Scene} | panels: {string.Join(" ", panels.DefaultIfEmpty("none"))} | buttons: {string.Join(" ", buttons)} | flyer {(Vector2)Flyer.transform.position}";
         }
         var meteors = Enumerable.Range(0, Meteors.transform.childCount).Select(i => Meteors.transform.GetChild(i).GetComponent<MeteorBehaviour>())
-            .Select((m, i) => !m.gameObject.activeSelf ? null : $"{i} {(m.Resource.gameObject.activeSelf ? "resource" : "rock")} {(Vector2)m.transform.position}").Where(m => m != null);
+            .Select((m, i) => !m.gameObject.activeSelf ? null : $"{i} {(m.Meteorite.gameObject.activeSelf ? "rock" : m.Resource.gameObject.activeSelf ? "resource" : "empty")} {(Vector2)m.transform.position}").Where(m => m != null);
         return string.Format(CultureInfo.InvariantCulture, "{0} | ship {1} | health {2:0.00} | score {3} | resources {4} | price {5} | bullets {6} | meteors: {7}{8}",
             Engine.Scene, (Vector2)Ship.transform.position, Health.fillAmount, ScoreText.text, ResourcesText.text, PriceText.text,
             Pool.Bullets.Count(b => b.gameObject.activeSelf), string.Join(", ", meteors.DefaultIfEmpty("none")), GameOverPanel.activeSelf ? " | GAME OVER" : "");
