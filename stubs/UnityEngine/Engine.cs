@@ -73,7 +73,8 @@ namespace UnityEngine
             {
                 Load();
             }
-            for (var fresh = Live().Where(b => !b.started).ToList(); fresh.Count > 0; fresh = Live().Where(b => !b.started).ToList())
+            List<MonoBehaviour> fresh;
+            while ((fresh = Live().Where(b => !b.started).ToList()).Count > 0)
             {
                 foreach (var behaviour in fresh.Where(b => b.live))
                 {
@@ -141,9 +142,14 @@ namespace UnityEngine
             }
         }
 
+        static List<T> Active<T>()
+        {
+            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
+        }
+
         static List<MonoBehaviour> Live()
         {
-            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.live).ToList();
+            return Active<MonoBehaviour>().Where(b => b.live).ToList();
         }
 
         static void Send(string message)
@@ -171,11 +177,11 @@ namespace UnityEngine
         // OnTriggerEnter2D with the other.
         static void Physics()
         {
-            foreach (var body in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody2D>()).ToList())
+            foreach (var body in Active<Rigidbody2D>())
             {
                 body.transform.position += (Vector3)body.velocity * Time.fixedDeltaTime;
             }
-            var colliders = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<CircleCollider2D>()).ToList();
+            var colliders = Active<CircleCollider2D>();
             var touching = new HashSet<(Collider2D, Collider2D)>();
             for (var i = 0; i < colliders.Count; i++)
             {
