@@ -36,6 +36,8 @@ public static class Game
     public static Text ScoreText;
     public static Text ResourcesText;
     public static Text PriceText;
+    // The cannon, dodge and engine price labels.
+    public static Text[] UpgradePriceTexts;
     public static GameObject GameOverPanel;
 
     public static void Start(int scene)
@@ -90,8 +92,8 @@ public static class Game
         }
         var meteors = Enumerable.Range(0, Meteors.transform.childCount).Select(i => Meteors.transform.GetChild(i).GetComponent<MeteorBehaviour>())
             .Select((m, i) => !m.gameObject.activeSelf ? null : $"{i} {(m.Meteorite.gameObject.activeSelf ? "rock" : m.Resource.gameObject.activeSelf ? "resource" : "empty")} {(Vector2)m.transform.position}").Where(m => m != null);
-        return string.Format(CultureInfo.InvariantCulture, "{0} | ship {1} | health {2:0.00} | score {3} | resources {4} | price {5} | bullets {6} | meteors: {7}{8}",
-            Engine.Scene, (Vector2)Ship.transform.position, Health.fillAmount, ScoreText.text, ResourcesText.text, PriceText.text,
+        return string.Format(CultureInfo.InvariantCulture, "{0} | ship {1} | health {2:0.00} | score {3} | resources {4} | prices {5} | bullets {6} | meteors: {7}{8}",
+            Engine.Scene, (Vector2)Ship.transform.position, Health.fillAmount, ScoreText.text, ResourcesText.text, string.Join(" ", UpgradePriceTexts.Prepend(PriceText).Select(t => t.text)),
             Pool.Bullets.Count(b => b.gameObject.activeSelf), string.Join(", ", meteors.DefaultIfEmpty("none")), GameOverPanel.activeSelf ? " | GAME OVER" : "");
     }
 
@@ -136,6 +138,15 @@ public static class Game
         var loader = new GameObject("StatsLoader").AddComponent<StatsLoader>();
         loader.scoredata = Score;
         loader.statsdata.ResourcesAmountUI = ResourcesText;
+        // Their text is typed in the editor, as the shop's starting prices.
+        UpgradePriceTexts = new[] { "CannonPrice", "ControlsPrice", "MotorsPrice" }.Select(name => Child(name, ui.transform).AddComponent<Text>()).ToArray();
+        foreach (var label in UpgradePriceTexts)
+        {
+            label.text = "15";
+        }
+        loader.statsdata.CannonPriceUI = UpgradePriceTexts[0];
+        loader.statsdata.ControlsPriceUI = UpgradePriceTexts[1];
+        loader.statsdata.MotorsPriceUI = UpgradePriceTexts[2];
 
         var bullet = new GameObject("Bullet") { tag = "Bullet" };
         bullet.AddComponent<CircleCollider2D>().radius = 0.25f;

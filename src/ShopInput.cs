@@ -7,8 +7,7 @@ public class ShopInput : MonoBehaviour
         // Only the first matching button is handled per frame; the else-if chain ignores the rest.
         if (Input.GetButtonDown("BuyHealth"))
         {
-            // Every index buys health, since Buy never reads it; only this branch plays the
-            // upgrade sound.
+            // Only this branch plays the upgrade sound.
             ShopMgr.ShopMgrInstance.Buy(0);
             AudioMgr.PotenziamentoPlay();
         }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 public class ShopMgr : MonoBehaviour
 {
@@ -32,22 +33,32 @@ public class ShopMgr : MonoBehaviour
         PriceToIncrease = (int) (PriceToIncrease * BoughtMultiplier);
     }
 
+    /// <summary>
+    /// index: 0 health, 1 cannon, 2 dodge, 3 engine, each with its own price and price label.
+    /// </summary>
     public void Buy(int index)
     {
-        // A full health bar blocks the purchase, so resources are never spent on a ship that needs
+        ref int price = ref index == 1 ? ref CannonPrice : ref index == 2 ? ref DodgePrice
+            : ref index == 3 ? ref EnginePrice : ref HealthPrice;
+        Text priceUI = index == 1 ? loader.statsdata.CannonPriceUI : index == 2 ? loader.statsdata.ControlsPriceUI
+            : index == 3 ? loader.statsdata.MotorsPriceUI : loader.statsdata.HealthPriceUI;
+        // A full health bar blocks a repair, so resources are never spent on a ship that needs
         // no repair.
-        if(currResources < HealthPrice || loader.statsdata.HealthUI.fillAmount >= 1f)
+        if(currResources < price || index == 0 && loader.statsdata.HealthUI.fillAmount >= 1f)
         {
             return;
         }
 
         // Pays the current price before raising it for the next purchase.
-        ReduceResources(HealthPrice);
+        ReduceResources(price);
 
-        IncreasePrice(ref HealthPrice);
-        Ship.RestoreHealth();
-        loader.statsdata.HealthUI.fillAmount = 1f;
-        loader.statsdata.HealthPriceUI.text = HealthPrice.ToString();
+        IncreasePrice(ref price);
+        if (index == 0)
+        {
+            Ship.RestoreHealth();
+            loader.statsdata.HealthUI.fillAmount = 1f;
+        }
+        priceUI.text = price.ToString();
     }
 
 

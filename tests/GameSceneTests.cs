@@ -136,6 +136,20 @@ public class GameSceneTests
     }
 
     [Fact]
+    public void BuyingAnUpgradeSpendsItsOwnPriceRaisesItAndRepairsNothing()
+    {
+        PickUp();
+        PickUp();
+        PickUp();
+        Hit();
+        Game.Run("BuyCannon");
+        Assert.Equal("0", Game.ResourcesText.text);
+        Assert.Equal("22", Game.UpgradePriceTexts[0].text);
+        Assert.Equal("10", Game.PriceText.text);
+        Assert.Equal(0.75, Game.Health.fillAmount, 3);
+    }
+
+    [Fact]
     public void TheScoreTextFollowsTimeAlive()
     {
         Game.Run("100");
