@@ -10,9 +10,8 @@ public class Animate : MonoBehaviour
     {
         transform.position -= transform.right * travelSpeed * Time.deltaTime;
 
-        // The tilt swings between -amount and +amount degrees on X; localRotation.y is a
-        // quaternion component, not an angle.
-        transform.localRotation = Quaternion.Euler(Mathf.Sin(Time.time * speed) * amount, transform.localRotation.y, 0);
+        // The tilt swings between -amount and +amount degrees on X; the Y angle is kept.
+        transform.localRotation = Quaternion.Euler(Mathf.Sin(Time.time * speed) * amount, transform.localEulerAngles.y, 0);
 
         // Past ±200 on X the travel direction reverses, so the object oscillates between the two
         // limits.

@@ -217,6 +217,19 @@ namespace UnityEngine
 
         public Vector3 right => rotation * new Vector3(1, 0, 0);
 
+        // Degrees in 0..360, read back in the order that Quaternion.Euler turns them.
+        public Vector3 localEulerAngles
+        {
+            get
+            {
+                var q = localRotation;
+                float Degrees(float radians) => (radians * 180f / System.MathF.PI + 360f) % 360f;
+                return new Vector3(Degrees(System.MathF.Asin(Mathf.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1))),
+                    Degrees(System.MathF.Atan2(2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y))),
+                    Degrees(System.MathF.Atan2(2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z))));
+            }
+        }
+
         public int childCount => children.Count;
 
         public Transform GetChild(int index)
