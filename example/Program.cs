@@ -138,12 +138,7 @@ public static class Game
         var loader = new GameObject("StatsLoader").AddComponent<StatsLoader>();
         loader.scoredata = Score;
         loader.statsdata.ResourcesAmountUI = ResourcesText;
-        // Their text is typed in the editor, as the shop's starting prices.
         UpgradePriceTexts = new[] { "CannonPrice", "ControlsPrice", "MotorsPrice" }.Select(name => Child(name, ui.transform).AddComponent<Text>()).ToArray();
-        foreach (var label in UpgradePriceTexts)
-        {
-            label.text = "15";
-        }
         loader.statsdata.CannonPriceUI = UpgradePriceTexts[0];
         loader.statsdata.ControlsPriceUI = UpgradePriceTexts[1];
         loader.statsdata.MotorsPriceUI = UpgradePriceTexts[2];
@@ -209,6 +204,10 @@ public static class Game
         shop.DodgePrice = 15;
         shop.EnginePrice = 15;
         shop.BoughtMultiplier = 1.5f;
+        // The upgrades' labels show their starting prices, as typed in the editor.
+        UpgradePriceTexts[0].text = shop.CannonPrice.ToString();
+        UpgradePriceTexts[1].text = shop.DodgePrice.ToString();
+        UpgradePriceTexts[2].text = shop.EnginePrice.ToString();
         shop.scoreData = Score;
         shop.loader = loader;
         shop.Ship = Stats;
